@@ -77,7 +77,7 @@ namespace RssNews
         public static int numOfPane = 3;
         public static string webBrowserExe = "";
 
-        private static string errorMessage = "";
+        public static string errorMessage = "";
         public static bool skipRefAndViewFlg = false;       // RSSの取得をスキップするフラグ(Refresh)
         public static bool skipViewFlg = false;             // RSSの取得表示をスキップするフラグ(Refresh,ToggleView)
         public static bool convGmtFlg = false;              // GMT0の時刻をJST時刻に変換するか否か
@@ -2000,7 +2000,7 @@ namespace RssNews
         }
 
 
-        private void openWebBrowser(string url)
+        public void openWebBrowser(string url)
         {
             try
             {
