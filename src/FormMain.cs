@@ -842,6 +842,9 @@ namespace RssNews
             saveItems = new string[100, 100, 3];
             historyItem = new string[100, 5];
 
+            // フォームを通常状態に初期化する（字幕の座標を読み込む前に）
+            this.WindowState = FormWindowState.Normal;
+
             // 各種ファイルの読み込み
             ReadParameter();
             Application.DoEvents();
@@ -851,9 +854,6 @@ namespace RssNews
             chThread.IsBackground = true;
             chThread.Priority = ThreadPriority.Lowest;
             chThread.Start();
-
-            // フォームを通常状態に初期化する
-            this.WindowState = FormWindowState.Normal;
         }
 
 
@@ -1115,8 +1115,8 @@ namespace RssNews
         {
             fm.notifyIcon1.Visible = false;
             if (chThread.IsAlive == false) chThread.Abort();
-            Application.Exit();
             this.Close();
+            Application.Exit();
         }
 
         /// <summary>
