@@ -6,7 +6,7 @@ namespace RssNews
 {
     public class FormSetting : Form
     {
-        private Font editFont;      // 編集中のフォント
+        private Font editFont;      // フォントダイアログで選んだフォント（選んでいなければnull）
 
         /// <summary>
         /// 設定フォームの初期化
@@ -38,11 +38,8 @@ namespace RssNews
             setValue(numericUpDownScrollSpeed, FormMain.scrollSpeed);
             radioButtonWrap.Checked = FormMain.ellipsisCharacterType != 2;
             radioButtonEllipsis.Checked = FormMain.ellipsisCharacterType == 2;
-            FontStyle fs = 0;
-            if (FormMain.fontBold) fs |= FontStyle.Bold;
-            if (FormMain.fontItalic) fs |= FontStyle.Italic;
-            editFont = new Font(FormMain.fontName, FormMain.fontSize, fs);
-            textBoxFont.Text = fontText(editFont);
+            editFont = null;
+            textBoxFont.Text = fontText(FormMain.fontName, FormMain.fontSize, FormMain.fontBold, FormMain.fontItalic);
             panelFontColor.BackColor = FormMain.fontColor;
             checkBoxFuchi.Checked = FormMain.fuchiFlg;
             setValue(numericUpDownFuchiSize, FormMain.fuchiSize);
@@ -85,9 +82,9 @@ namespace RssNews
         /// <summary>
         /// フォントの表示文字列
         /// </summary>
-        private static string fontText(Font font)
+        private static string fontText(string name, float size, bool bold, bool italic)
         {
-            return font.Name + ", " + font.Size + "pt" + (font.Bold ? ", 太字" : "") + (font.Italic ? ", 斜体" : "");
+            return name + ", " + size + "pt" + (bold ? ", 太字" : "") + (italic ? ", 斜体" : "");
         }
 
         /// <summary>
@@ -95,11 +92,14 @@ namespace RssNews
         /// </summary>
         private void buttonFont_Click(object sender, EventArgs e)
         {
-            fontDialog1.Font = editFont;
+            FontStyle fs = 0;
+            if (FormMain.fontBold) fs |= FontStyle.Bold;
+            if (FormMain.fontItalic) fs |= FontStyle.Italic;
+            fontDialog1.Font = editFont ?? new Font(FormMain.fontName, FormMain.fontSize, fs);
             if (fontDialog1.ShowDialog(this) == DialogResult.OK)
             {
                 editFont = fontDialog1.Font;
-                textBoxFont.Text = fontText(editFont);
+                textBoxFont.Text = fontText(editFont.Name, editFont.Size, editFont.Bold, editFont.Italic);
             }
         }
 
@@ -148,10 +148,13 @@ namespace RssNews
             FormMain.scrollFlg = checkBoxScroll.Checked;
             FormMain.scrollSpeed = (int)numericUpDownScrollSpeed.Value;
             FormMain.ellipsisCharacterType = radioButtonEllipsis.Checked ? 2 : 1;
-            FormMain.fontName = editFont.Name;
-            FormMain.fontSize = editFont.Size;
-            FormMain.fontBold = editFont.Bold;
-            FormMain.fontItalic = editFont.Italic;
+            if (editFont != null)
+            {
+                FormMain.fontName = editFont.Name;
+                FormMain.fontSize = editFont.Size;
+                FormMain.fontBold = editFont.Bold;
+                FormMain.fontItalic = editFont.Italic;
+            }
             FormMain.fontColor = panelFontColor.BackColor;
             FormMain.fuchiFlg = checkBoxFuchi.Checked;
             FormMain.fuchiSize = (int)numericUpDownFuchiSize.Value;
@@ -404,13 +407,13 @@ namespace RssNews
             groupBoxView.Name = "groupBoxView";
             groupBoxView.Size = new Size(200, 44);
             groupBoxView.Text = "表示方法";
-            radioButtonScreen.AutoSize = true;
             radioButtonScreen.Location = new Point(12, 18);
             radioButtonScreen.Name = "radioButtonScreen";
+            radioButtonScreen.Size = new Size(80, 18);
             radioButtonScreen.Text = "画面";
-            radioButtonNotify.AutoSize = true;
-            radioButtonNotify.Location = new Point(110, 18);
+            radioButtonNotify.Location = new Point(100, 18);
             radioButtonNotify.Name = "radioButtonNotify";
+            radioButtonNotify.Size = new Size(90, 18);
             radioButtonNotify.Text = "通知領域";
             // 
             // checkBoxScroll

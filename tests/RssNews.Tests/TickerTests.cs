@@ -83,6 +83,14 @@ namespace RssNews.Tests
             File.WriteAllText(a, Rss(("A5", now), ("A-old", now.AddDays(-3)), ("A4", now)));
             Ui.Call(fm, "更新チェックRToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.True(Ui.PumpUntil(() => History() == "B2,A5,A4,A3,B1,A2" && FormMain.paintMessage == null), History());
+
+            // 表示方法 2（通知領域）: 字幕を出さずに吹き出しで速報する
+            FormMain.viewMsgType = 2;
+            File.WriteAllText(a, Rss(("A6", now), ("A5", now)));
+            Ui.Call(fm, "更新チェックRToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(Ui.PumpUntil(() => FormMain.paintMessage == "A6"));
+            Assert.False(fm.Visible);
+            Assert.True(Ui.PumpUntil(() => History().StartsWith("A6,B2,")), History());
         }
 
         [Fact]

@@ -96,11 +96,6 @@ namespace RssNews.Tests
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
         }
 
-        public static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
-        }
-
         /// <summary>作業用の一時フォルダ</summary>
         public static string TempDir()
         {
