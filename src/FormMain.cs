@@ -256,7 +256,7 @@ namespace RssNews
                     }
                     if (errorMessage != "")
                     {
-                        fm.notifyIcon1.Icon = warningIcon;
+                        fm.Invoke((MethodInvoker)(() => fm.notifyIcon1.Icon = warningIcon));
                     }
                     paintMessage = null;
                     Invoke(FrmRefreshDelegate);
@@ -427,7 +427,7 @@ namespace RssNews
             switch (viewMsgType)
             {
                 case 2:
-                    fm.notifyIcon1.ShowBalloonTip(viewSec, rssTitle.Replace("$T", title), paintMessage, ToolTipIcon.Info);
+                    fm.Invoke((MethodInvoker)(() => fm.notifyIcon1.ShowBalloonTip(viewSec, rssTitle.Replace("$T", title), paintMessage, ToolTipIcon.Info)));
                     break;
                 default:
                     Invoke(refDlg);   //	速報を画面に反映させるため、FrmRefreshを呼び出す 
@@ -450,7 +450,7 @@ namespace RssNews
             bool flgRdf = true;
             try
             {
-                fm.notifyIcon1.Icon = accessIcon;   // アクセス中アイコンに変更
+                fm.Invoke((MethodInvoker)(() => fm.notifyIcon1.Icon = accessIcon));   // アクセス中アイコンに変更
 
                 string date;
                 XmlDocument xmldoc = new XmlDocument();
@@ -687,17 +687,17 @@ namespace RssNews
                     workItems[i, 2] = null;
                 }
 
-                fm.notifyIcon1.Icon = normalIcon;   // 通常アイコンに戻す
+                fm.Invoke((MethodInvoker)(() => fm.notifyIcon1.Icon = normalIcon));   // 通常アイコンに戻す
             }
             catch (System.Exception es)
             {
-                fm.notifyIcon1.Icon = warningIcon;  // 異常アイコンに変更
+                fm.Invoke((MethodInvoker)(() => fm.notifyIcon1.Icon = warningIcon));  // 異常アイコンに変更
                 errorMessage = "RSS/Atomの読み込み処理に失敗しました。\n(" + rssItems[idx, 1] + ")\n\n" + es.Message.ToString();
                 viewRssUri = "";
                 // 速報表示
                 if (ErrorShowFlg)
                 {
-                    fm.notifyIcon1.ShowBalloonTip(1000, "RSS速報", errorMessage, ToolTipIcon.Warning);
+                    fm.Invoke((MethodInvoker)(() => fm.notifyIcon1.ShowBalloonTip(1000, "RSS速報", errorMessage, ToolTipIcon.Warning)));
                 }
 
                 // 記事数が足りないときはnullを格納する

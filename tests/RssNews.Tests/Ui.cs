@@ -33,7 +33,14 @@ namespace RssNews.Tests
             ManualResetEventSlim done = new ManualResetEventSlim();
             queue.Add(() =>
             {
-                try { body(); } catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                try
+                {
+                    // 起動したプログラム (FormMain_Load) と同じく通常状態にし、RssCheckItem の Invoke が届くよう窓を作っておく
+                    FormMain.fm.WindowState = FormWindowState.Normal;
+                    _ = FormMain.fm.Handle;
+                    body();
+                }
+                catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
                 done.Set();
             });
             done.Wait();
