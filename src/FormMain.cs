@@ -1201,7 +1201,8 @@ namespace RssNews
                 if (File.Exists(Program.settingFile))
                 {
                     MessageBox.Show("設定ファイルの読み込みに失敗しました。\nRSS速報を起動し直してください。", "RSS速報", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    System.Windows.Forms.Application.Exit();
+                    fm.notifyIcon1.Visible = false;
+                    Environment.Exit(0);
                     return;
                 }
                 else
@@ -1279,7 +1280,8 @@ namespace RssNews
                 }
                 else
                 {
-                    System.Windows.Forms.Application.Exit();
+                    fm.notifyIcon1.Visible = false;
+                    Environment.Exit(0);
                 }
             }
 
@@ -1326,7 +1328,8 @@ namespace RssNews
                 }
                 else
                 {
-                    System.Windows.Forms.Application.Exit();
+                    fm.notifyIcon1.Visible = false;
+                    Environment.Exit(0);
                 }
             }
             // フォント設定
@@ -1406,7 +1409,8 @@ namespace RssNews
                 }
                 else
                 {
-                    System.Windows.Forms.Application.Exit();
+                    fm.notifyIcon1.Visible = false;
+                    Environment.Exit(0);
                 }
             }
             // 外部アプリケーション設定
@@ -1538,7 +1542,8 @@ namespace RssNews
                 }
                 else
                 {
-                    System.Windows.Forms.Application.Exit();
+                    fm.notifyIcon1.Visible = false;
+                    Environment.Exit(0);
                 }
             }
 
@@ -1600,7 +1605,8 @@ namespace RssNews
                 }
                 else
                 {
-                    System.Windows.Forms.Application.Exit();
+                    fm.notifyIcon1.Visible = false;
+                    Environment.Exit(0);
                 }
             }
 
@@ -1638,7 +1644,8 @@ namespace RssNews
                 }
                 else
                 {
-                    System.Windows.Forms.Application.Exit();
+                    fm.notifyIcon1.Visible = false;
+                    Environment.Exit(0);
                 }
             }
             #endregion
@@ -1681,7 +1688,8 @@ namespace RssNews
                 }
                 else
                 {
-                    System.Windows.Forms.Application.Exit();
+                    fm.notifyIcon1.Visible = false;
+                    Environment.Exit(0);
                 }
             }
         }
