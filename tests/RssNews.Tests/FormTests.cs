@@ -28,7 +28,6 @@ namespace RssNews.Tests
         {
             Ui.Run(() =>
             {
-                Ui.ResetItems();
                 FormMain.rssItems[0, 0] = "既存";
                 FormMain.rssItems[0, 1] = "/tmp/a.xml";
                 FormMain.rssItemsCheck[0] = true;
@@ -75,7 +74,6 @@ namespace RssNews.Tests
             Ui.Run(() =>
             {
                 string dir = Ui.TempDir();
-                Ui.ResetItems();
                 FormMain.rssItems[0, 0] = "ローカル";
                 FormMain.rssItems[0, 1] = Path.Combine(dir, "feed.xml");
                 FormMain.rssItems[1, 0] = "読めない";

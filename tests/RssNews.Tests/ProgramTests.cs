@@ -33,8 +33,7 @@ namespace RssNews.Tests
             reader.Start();
             try
             {
-                for (int i = 0; i < 300 && !File.Exists(apl + ".txt"); i++) Thread.Sleep(100);
-                Thread.Sleep(500);
+                for (int i = 0; i < 300 && !(File.Exists(apl + ".txt") && File.ReadAllLines(apl + ".txt").Length == 3); i++) Thread.Sleep(100);
                 string pub = DateTime.Parse("Mon, 14 Dec 2026 10:05:00 GMT").ToString("yyyy/MM/dd  HH:mm");
                 Assert.Equal(new[] { "二つ目", "http://127.0.0.1/r2", pub }, File.ReadAllLines(apl + ".txt"));
                 Assert.False(process.HasExited);

@@ -16,7 +16,6 @@ namespace RssNews.Tests
         {
             Ui.Run(() =>
             {
-                Ui.ResetItems();
                 Program.settingFile = Path.Combine(Ui.TempDir(), "setting.xml");
                 FormMain.rssTitle = "";
                 Ui.Call(FormMain.fm, "ReadParameter");
@@ -35,7 +34,6 @@ namespace RssNews.Tests
         {
             Ui.Run(() =>
             {
-                Ui.ResetItems();
                 Program.settingFile = Path.Combine(Ui.TempDir(), "setting.xml");
                 FormMain.rssItems[0, 0] = "認証付き";
                 FormMain.rssItems[0, 1] = "http://127.0.0.1:1/feed";
@@ -90,7 +88,6 @@ namespace RssNews.Tests
         {
             Ui.Run(() =>
             {
-                Ui.ResetItems();
                 Program.settingFile = Path.Combine(Ui.TempDir(), "setting.xml");
                 string xml = "<setting><items><rss title=\"a\" uri=\"/tmp/a.xml\" check=\"True\" /></items>"
                     + "<view type=\"abc\" scroll=\"True\" /><check minutes=\"9\" viewSecond=\"3\" /></setting>";

@@ -64,18 +64,17 @@ namespace RssNews.Tests
             DataGridView grid = (DataGridView)list.Controls.Find("dataGridView1", true)[0];
             Assert.True(Ui.PumpUntil(() => "A3".Equals(grid.Rows[0].Cells[2].Value), 5000));
             list.Close();
-            Ui.PumpUntil(() => false, 1000);    // この回の残り（フィードB）を終える
 
             // 字幕の右クリック: 速報を消し、この回の残りのフィードを読まない
+            // （B2 は前の回が終わってこの回が A4 を表示している間に書く。この回に B2 を表示すれば、次の回の履歴の順が変わる）
             FormMain.viewSec = 10;
             File.WriteAllText(a, Rss(("A4", now), ("A3", now), ("A2", now), ("A1", now)));
-            File.WriteAllText(b, Rss(("B2", now), ("B1", now)));
             Ui.Call(fm, "更新チェックRToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.True(Ui.PumpUntil(() => FormMain.paintMessage == "A4" && fm.Visible));
+            File.WriteAllText(b, Rss(("B2", now), ("B1", now)));
             Click(fm, MouseButtons.Right);
             Assert.False(fm.Visible);
-            Assert.False(Ui.PumpUntil(() => FormMain.paintMessage == "B2", 3000));
-            Assert.Equal("A4,A3,B1,A2", History());
+            Assert.True(Ui.PumpUntil(() => History() == "A4,A3,B1,A2"), History());
 
             // 当日の記事のみ: 前日以前の記事は表示しない
             FormMain.viewSec = 1;

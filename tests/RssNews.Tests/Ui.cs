@@ -35,7 +35,13 @@ namespace RssNews.Tests
             {
                 try
                 {
-                    // 起動したプログラム (FormMain_Load) と同じく通常状態にし、RssCheckItem の Invoke が届くよう窓を作っておく
+                    // 前のテストの状態を残さない: 本体のフォーム（ダイアログ）が開いていれば閉じ、FormMain_Load と同じく
+                    // 設定値の配列を空にして通常状態にし、RssCheckItem の Invoke が届くよう FormMain.fm の窓を作っておく
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != FormMain.fm && f.GetType().Assembly == typeof(FormMain).Assembly).ToArray())
+                    {
+                        f.Dispose();
+                    }
+                    ResetItems();
                     FormMain.fm.WindowState = FormWindowState.Normal;
                     _ = FormMain.fm.Handle;
                     body();
@@ -80,7 +86,7 @@ namespace RssNews.Tests
             return true;
         }
 
-        /// <summary>メッセージボックスに answer で答える（表示される前に呼ぶ）</summary>
+        /// <summary>メッセージボックスが表示されたら answer で答える（表示する処理の前に呼ぶ）</summary>
         public static System.Windows.Forms.Timer Answer(DialogResult answer)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -88,7 +94,7 @@ namespace RssNews.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    if (f.GetType().Name == "MessageBoxForm") f.DialogResult = answer;
+                    if (f.GetType().Name == "MessageBoxForm" && f.Visible) f.DialogResult = answer;
                 }
             };
             timer.Start();
