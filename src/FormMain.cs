@@ -194,7 +194,7 @@ namespace RssNews
                             {
                                 todayFlg = false;
                                 string todaystr = DateTime.Today.ToString("yyyy/MM/dd");
-                                string rssdate = string.Format("{0}/{1:00}/{2:00}", workItems[n, 2].Substring(0, 4), workItems[n, 2].Substring(5, 2), workItems[n, 2].Substring(8, 2));
+                                string rssdate = workItems[n, 2] == null ? null : string.Format("{0}/{1:00}/{2:00}", workItems[n, 2].Substring(0, 4), workItems[n, 2].Substring(5, 2), workItems[n, 2].Substring(8, 2));
                                 if (todaystr.Equals(rssdate)) todayFlg = true;
                             }
                             else

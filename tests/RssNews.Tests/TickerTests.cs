@@ -14,7 +14,7 @@ namespace RssNews.Tests
         static string Rss(params (string title, DateTime date)[] items)
         {
             return "<rss version=\"2.0\"><channel>" + string.Concat(items.Select(i => "<item><title>" + i.title + "</title><link>http://127.0.0.1/"
-                + Uri.EscapeDataString(i.title) + "</link><pubDate>" + i.date.ToUniversalTime().ToString("r") + "</pubDate></item>")) + "</channel></rss>";
+                + Uri.EscapeDataString(i.title) + "</link>" + (i.date == default ? "" : "<pubDate>" + i.date.ToUniversalTime().ToString("r") + "</pubDate>") + "</item>")) + "</channel></rss>";
         }
 
         static string History()
@@ -76,10 +76,10 @@ namespace RssNews.Tests
             Assert.False(fm.Visible);
             Assert.True(Ui.PumpUntil(() => History() == "A4,A3,B1,A2"), History());
 
-            // 当日の記事のみ: 前日以前の記事は表示しない
+            // 当日の記事のみ: 前日以前の記事と日付のない記事は表示しない
             FormMain.viewSec = 1;
             FormMain.todayOnlyFlg = true;
-            File.WriteAllText(a, Rss(("A5", now), ("A-old", now.AddDays(-3)), ("A4", now)));
+            File.WriteAllText(a, Rss(("A-nodate", default), ("A5", now), ("A-old", now.AddDays(-3)), ("A4", now)));
             Ui.Call(fm, "更新チェックRToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.True(Ui.PumpUntil(() => History() == "B2,A5,A4,A3,B1,A2" && FormMain.paintMessage == null), History());
 
