@@ -514,7 +514,7 @@ namespace RssNews
                         AboutBox fmAbout = new AboutBox();
 
                         // 読み込みストリームを取得する
-                        Stream stream = myRequest.GetResponse().GetResponseStream();
+                        using Stream stream = myRequest.GetResponse().GetResponseStream();
                         XmlReaderSettings readerSettings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse, XmlResolver = null };
                         xmldoc.Load(XmlReader.Create(stream, readerSettings));
                         root = xmldoc.DocumentElement;
@@ -548,7 +548,6 @@ namespace RssNews
                             items = root.GetElementsByTagName("entry");
                         }
                     }
-                    return;
                 }
 
                 // 順番に記事内容をセットする

@@ -131,5 +131,51 @@ namespace RssNews.Tests
                 server.Close();
             }
         }
+
+        [Fact]
+        public void FeedThatAnswersOnlyPost_IsReadByPost()
+        {
+            // GET には 503 を返し、POST にだけフィードを返すサーバ（Mono の POST には Content-Length が無く、HttpListener は答えない）
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            Thread serverThread = new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        using (TcpClient client = server.AcceptTcpClient())
+                        {
+                            NetworkStream stream = client.GetStream();
+                            string request = "";
+                            int c;
+                            while (!request.EndsWith("\r\n\r\n") && (c = stream.ReadByte()) >= 0) request += (char)c;
+                            bool post = request.StartsWith("POST");
+                            byte[] body = Encoding.UTF8.GetBytes(post ? Rss2 : "");
+                            byte[] head = Encoding.ASCII.GetBytes((post ? "HTTP/1.1 200 OK" : "HTTP/1.1 503 Service Unavailable")
+                                + "\r\nContent-Type: text/xml\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+                            stream.Write(head, 0, head.Length);
+                            stream.Write(body, 0, body.Length);
+                        }
+                    }
+                }
+                catch (Exception) { }
+            });
+            serverThread.IsBackground = true;
+            serverThread.Start();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    string[,] w = Check("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/feed.xml");
+                    Assert.Equal("http://127.0.0.1/r1", w[1, 1]);
+                    Assert.Same(FormMain.normalIcon, FormMain.fm.notifyIcon1.Icon);
+                });
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
     }
 }
