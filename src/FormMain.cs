@@ -1927,7 +1927,7 @@ namespace RssNews
 
         private void notifyIcon1_BalloonTipClicked(object sender, EventArgs e)
         {
-            if (viewRssUri != "")
+            if (viewRssUri != "" && IsWebUrl(viewRssUri))
             {
                 try
                 {
@@ -2009,6 +2009,7 @@ namespace RssNews
 
         public void openWebBrowser(string url)
         {
+            if (!IsWebUrl(url)) return;    // http/https 以外のリンクは開かない
             try
             {
                 switch (webBrowserExe.Trim())
@@ -2051,6 +2052,14 @@ namespace RssNews
                     frmSet.Show();
                 }
             }
+        }
+
+        /// <summary>
+        /// Webブラウザで開くURL(http/https)か否か
+        /// </summary>
+        private static bool IsWebUrl(string url)
+        {
+            return Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
         }
 
         private void timer1_Tick(object sender, EventArgs e)

@@ -109,8 +109,14 @@ namespace RssNews.Tests
                 Assert.True(Ui.PumpUntil(() => File.ReadAllLines(browser + ".txt").Length == 2));
                 Assert.Equal(new[] { "http://127.0.0.1/article1", "http://127.0.0.1/article2" }, File.ReadAllLines(browser + ".txt"));
 
+                // http/https 以外のリンクはブラウザに渡さない（渡せば開けないブラウザの設定画面が出る）
                 FormMain.webBrowserExe = browser + ".missing";
                 System.Windows.Forms.Timer answer = Ui.Answer(DialogResult.OK);
+                FormMain.viewRssUri = "file:///tmp/article3";
+                Ui.Call(fm, "notifyIcon1_BalloonTipClicked", fm.notifyIcon1, EventArgs.Empty);
+                Click(fm, MouseButtons.Left);
+                Assert.Empty(Application.OpenForms.OfType<FormSetting>());
+                FormMain.viewRssUri = "http://127.0.0.1/article3";
                 Click(fm, MouseButtons.Left);
                 answer.Stop();
                 FormSetting setting = Application.OpenForms.OfType<FormSetting>().Single();
