@@ -1113,7 +1113,7 @@ namespace RssNews
         private void 終了XToolStripMenuItem_Click(object sender, EventArgs e)
         {
             fm.notifyIcon1.Visible = false;
-            if (chThread.IsAlive == false) chThread.Abort();
+            if (chThread.IsAlive) chThread.Abort();
             this.Close();
             Application.Exit();
         }
