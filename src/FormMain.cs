@@ -924,8 +924,8 @@ namespace RssNews
             if (fontBold) fs |= FontStyle.Bold;
             if (fontItalic) fs |= FontStyle.Italic;
             Font f = new Font(fontName, fontSize, fs);
-            Brush brsFont = new SolidBrush(fontColor);
-            Brush brsFuchi = new SolidBrush(fuchiColor);
+            using Brush brsFont = new SolidBrush(fontColor);
+            using Brush brsFuchi = new SolidBrush(fuchiColor);
 
             // 画面配置の準備
             labelDummy.Visible = false;
@@ -1025,6 +1025,7 @@ namespace RssNews
                     g.DrawString(paintMessage, f, brsFont, new RectangleF(left, top, w, h));
                     break;
             }
+            sf?.Dispose();
         }
 
 
