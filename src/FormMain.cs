@@ -1928,7 +1928,7 @@ namespace RssNews
 
         private void notifyIcon1_BalloonTipClicked(object sender, EventArgs e)
         {
-            if (viewRssUri != "" && IsWebUrl(viewRssUri))
+            if (IsWebUrl(viewRssUri))
             {
                 try
                 {
