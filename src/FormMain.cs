@@ -140,7 +140,7 @@ namespace RssNews
         {
             int k;
             bool flg;
-            string[,] workItems = new string[100, 3];
+            string[,] workItems = new string[itemMax, 3];
             FrmRefDelegate FrmRefreshDelegate = new(FrmRefresh);   // FormMain::FrmRefreshDelegateをmain()から使用する宣言
 
             // 起動直後のスリープ
@@ -314,7 +314,7 @@ namespace RssNews
                                 ShowRssMessage(histItemTemp[repeatIdx, 4], histItemTemp[repeatIdx, 0], histItemTemp[repeatIdx, 1], histItemTemp[repeatIdx, 2], true, FrmRefreshDelegate);
                             }
                             repeatIdx++;
-                            if ((repeatIdx < repeatDisplayCnt) && (repeatIdx < 100)) continue;
+                            if ((repeatIdx < repeatDisplayCnt) && (repeatIdx < historyItemsMax)) continue;
                             else repeatIdx = 0;
                         }
                     }
@@ -553,7 +553,7 @@ namespace RssNews
                 // 順番に記事内容をセットする
                 for (int i = 0; i < items.Count; i++)
                 {
-                    if (i >= 100) break;
+                    if (i >= itemMax) break;
                     workItems[i, 1] = "";
                     if (flgRdf)
                     {
@@ -836,10 +836,10 @@ namespace RssNews
             string[,]? workItems = new string[rssItemsMax, 3];
 
             // 記事メモリー(saveItems)全体の初期化
-            rssItems = new string[100, 4];
-            rssItemsCheck = new bool[100];
-            saveItems = new string[100, 100, 3];
-            historyItem = new string[100, 5];
+            rssItems = new string[rssItemsMax, 4];
+            rssItemsCheck = new bool[rssItemsMax];
+            saveItems = new string[rssItemsMax, itemMax, 3];
+            historyItem = new string[historyItemsMax, 5];
 
             // フォームを通常状態に初期化する（字幕の座標を読み込む前に）
             this.WindowState = FormWindowState.Normal;
@@ -1221,7 +1221,7 @@ namespace RssNews
                 // RSS,atomの一括読み込み
                 items = root.GetElementsByTagName("items");
                 #region 初期化
-                for (int i = 0; i < 100; i++)
+                for (int i = 0; i < rssItemsMax; i++)
                 {
                     rssItems[i, 0] = null;
                     rssItems[i, 1] = null;
