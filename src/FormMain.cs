@@ -281,10 +281,9 @@ namespace RssNews
                                     // 降順になるように要素を先頭方向に入れ替える
                                     for (int y = 0; y < 5; y++)
                                     {
-                                        string[] tempStr = new string[5];
-                                        tempStr[y] = histItemTemp[z, y];
+                                        string tempStr = histItemTemp[z, y];
                                         histItemTemp[z, y] = histItemTemp[x, y];
-                                        histItemTemp[x, y] = tempStr[y];
+                                        histItemTemp[x, y] = tempStr;
                                     }
                                 }
                             }
@@ -403,8 +402,7 @@ namespace RssNews
                 {
                     ProcessStartInfo ps = new ProcessStartInfo();
                     ps.FileName = aplFile;
-                    string arg = aplArg;
-                    arg = aplArg.Replace("$M", QuoteArgument(message));
+                    string arg = aplArg.Replace("$M", QuoteArgument(message));
                     arg = arg.Replace("$U", QuoteArgument(url));
                     arg = arg.Replace("$T", QuoteArgument(datetime));
                     ps.Arguments = arg;
@@ -511,7 +509,6 @@ namespace RssNews
                         HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(rssItems[idx, 1]);
                         myRequest.Method = "POST";
                         myRequest.ContentType = "text/xml";
-                        AboutBox fmAbout = new AboutBox();
 
                         // 読み込みストリームを取得する
                         using Stream stream = myRequest.GetResponse().GetResponseStream();
@@ -832,8 +829,6 @@ namespace RssNews
         {
             // 通知アイコン用の[通常][異常][処理中]アイコン画像
             fm.notifyIcon1.Icon = normalIcon;
-
-            string[,]? workItems = new string[rssItemsMax, 3];
 
             // 記事メモリー(saveItems)全体の初期化
             rssItems = new string[rssItemsMax, 4];
