@@ -115,7 +115,7 @@ namespace RssNews
             try
             {
                 StreamWriter sw;
-                sw = new StreamWriter($"debug.log", true, System.Text.Encoding.GetEncoding("Shift-JIS"));
+                sw = new StreamWriter("debug.log", true, Encoding.GetEncoding("Shift-JIS"));
                 sw.Write(DateTime.Now.TimeOfDay.ToString() + "│" + msg + "\n");
                 sw.Close();
             }
@@ -676,7 +676,7 @@ namespace RssNews
                 }
 
                 // 記事数が足りないときはnullを格納する
-                for (int i = (items.Count); i < itemMax; i++)
+                for (int i = items.Count; i < itemMax; i++)
                 {
                     workItems[i, 0] = null;
                     workItems[i, 1] = null;
@@ -688,7 +688,7 @@ namespace RssNews
             catch (System.Exception es)
             {
                 fm.Invoke((MethodInvoker)(() => fm.notifyIcon1.Icon = warningIcon));  // 異常アイコンに変更
-                errorMessage = "RSS/Atomの読み込み処理に失敗しました。\n(" + rssItems[idx, 1] + ")\n\n" + es.Message.ToString();
+                errorMessage = "RSS/Atomの読み込み処理に失敗しました。\n(" + rssItems[idx, 1] + ")\n\n" + es.Message;
                 viewRssUri = "";
                 // 速報表示
                 if (ErrorShowFlg)
@@ -754,7 +754,7 @@ namespace RssNews
                     int speed;                                      // 画面下の速報文字の移動速度
                     int curSpeed;
                     speed = 10 - (scrollSpeed % 10);
-                    curSpeed = Convert.ToInt32((scrollSpeed / 10) + 1);
+                    curSpeed = scrollSpeed / 10 + 1;
                     for (int j = scWidth; j > -(labelDummy.Width + 100); j = j - curSpeed)
                     {
                         this.Left = j;
@@ -961,7 +961,7 @@ namespace RssNews
                     h = labelDummy.Height * 3;
                     break;
             }
-            w = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;   // プライマリモニタのフルスクリーンサイズ
+            w = Screen.PrimaryScreen.Bounds.Width;   // プライマリモニタのフルスクリーンサイズ
             this.Width = (int)w; //表示速報内容により、縮小しない
             this.Height = (int)h;
             if (antiAliaFlg)
@@ -1041,7 +1041,7 @@ namespace RssNews
             }
             catch (System.Exception es)
             {
-                MessageBox.Show("記事一覧の表示に失敗しました。\n\n" + es.Message.ToString(), "RSS速報", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show("記事一覧の表示に失敗しました。\n\n" + es.Message, "RSS速報", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -1163,13 +1163,13 @@ namespace RssNews
         private void setDefaultRssItems()
         {
             rssItems[0, 0] = "Yahoo!ニュース・トピックス - 主要";
-            rssItems[0, 1] = $"https://news.yahoo.co.jp/rss/topics/top-picks.xml";
+            rssItems[0, 1] = "https://news.yahoo.co.jp/rss/topics/top-picks.xml";
             rssItems[0, 2] = "";
             rssItems[0, 3] = "";
             rssItemsCheck[0] = true;
             // RSS2
             rssItems[1, 0] = "LormeRia";
-            rssItems[1, 1] = $"https://www.lormeria.example/feed/";
+            rssItems[1, 1] = "https://www.lormeria.example/feed/";
             rssItems[1, 2] = "";
             rssItems[1, 3] = "";
             rssItemsCheck[1] = false;
@@ -1863,7 +1863,7 @@ namespace RssNews
                     fLstTop.Value = fLstClass.top.ToString();
                     fLstWidth.Value = fLstClass.width.ToString();
                     fLstHeight.Value = fLstClass.height.ToString();
-                    fLstState.Value = fLstClass.state.ToString();
+                    fLstState.Value = fLstClass.state;
                     fLstSplitX.Value = fLstClass.splitX.ToString();
                     fLstSplitY.Value = fLstClass.splitY.ToString();
                     xmlFLst.Attributes.Append(fLstLeft);
@@ -1903,7 +1903,7 @@ namespace RssNews
                 brwsrConv.Value = convGmtFlg.ToString();
                 xmlBrowser.Attributes.Append(brwsrConv);
                 XmlAttribute brwsrExe = xmldoc.CreateAttribute("webBrowser");
-                brwsrExe.Value = webBrowserExe.ToString();
+                brwsrExe.Value = webBrowserExe;
                 xmlBrowser.Attributes.Append(brwsrExe);
 
                 xmlelem.AppendChild(xmlBrowser);
@@ -1933,16 +1933,16 @@ namespace RssNews
                             Process.Start(new ProcessStartInfo() { UseShellExecute = true, FileName = viewRssUri });
                             break;
                         case "chrome":
-                            Process.Start(new ProcessStartInfo() { FileName = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Google\Chrome\Application\chrome.exe", Arguments = viewRssUri });
+                            Process.Start(new ProcessStartInfo() { FileName = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Google\Chrome\Application\chrome.exe", Arguments = viewRssUri });
                             break;
                         case "edge":
-                            Process.Start(new ProcessStartInfo() { FileName = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\Microsoft\Edge\Application\msedge.exe", Arguments = viewRssUri });
+                            Process.Start(new ProcessStartInfo() { FileName = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\Microsoft\Edge\Application\msedge.exe", Arguments = viewRssUri });
                             break;
                         case "sleipnir":
-                            Process.Start(new ProcessStartInfo() { FileName = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Fenrir & Co\Sleipnir\bin\Sleipnir.exe", Arguments = viewRssUri });
+                            Process.Start(new ProcessStartInfo() { FileName = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Fenrir & Co\Sleipnir\bin\Sleipnir.exe", Arguments = viewRssUri });
                             break;
                         case "safari":
-                            Process.Start(new ProcessStartInfo() { FileName = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Safari\Safari.exe", Arguments = viewRssUri });
+                            Process.Start(new ProcessStartInfo() { FileName = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Safari\Safari.exe", Arguments = viewRssUri });
                             break;
                         default:
                             Process.Start(new ProcessStartInfo() { FileName = webBrowserExe.Trim(), Arguments = viewRssUri });
@@ -2014,16 +2014,16 @@ namespace RssNews
                         Process.Start(new ProcessStartInfo() { UseShellExecute = true, FileName = url });
                         break;
                     case "chrome":
-                        Process.Start(new ProcessStartInfo() { FileName = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Google\Chrome\Application\chrome.exe", Arguments = url });
+                        Process.Start(new ProcessStartInfo() { FileName = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Google\Chrome\Application\chrome.exe", Arguments = url });
                         break;
                     case "edge":
-                        Process.Start(new ProcessStartInfo() { FileName = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\Microsoft\Edge\Application\msedge.exe", Arguments = url });
+                        Process.Start(new ProcessStartInfo() { FileName = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\Microsoft\Edge\Application\msedge.exe", Arguments = url });
                         break;
                     case "sleipnir":
-                        Process.Start(new ProcessStartInfo() { FileName = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Fenrir & Co\Sleipnir\bin\Sleipnir.exe", Arguments = url });
+                        Process.Start(new ProcessStartInfo() { FileName = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Fenrir & Co\Sleipnir\bin\Sleipnir.exe", Arguments = url });
                         break;
                     case "safari":
-                        Process.Start(new ProcessStartInfo() { FileName = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Safari\Safari.exe", Arguments = url });
+                        Process.Start(new ProcessStartInfo() { FileName = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Safari\Safari.exe", Arguments = url });
                         break;
                     default:
                         Process.Start(new ProcessStartInfo() { FileName = webBrowserExe.Trim(), Arguments = url });
