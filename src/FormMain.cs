@@ -52,7 +52,7 @@ namespace RssNews
         public static Color fuchiColor = Color.FromName("Black");
         public static bool fuchiFlg = true;
         public static int fuchiSize = 2;
-        public static bool antiAliaFlg = true;
+        public static bool antiAliasFlg = true;
         public static int ellipsisCharacterType = 1;
         public static bool scrollFlg = false;
         public static int scrollSpeed = 30;
@@ -964,7 +964,7 @@ namespace RssNews
             w = Screen.PrimaryScreen.Bounds.Width;   // プライマリモニタのフルスクリーンサイズ
             this.Width = (int)w; //表示速報内容により、縮小しない
             this.Height = (int)h;
-            if (antiAliaFlg)
+            if (antiAliasFlg)
             {
                 e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
             }
@@ -1377,7 +1377,7 @@ namespace RssNews
                             fuchiSize = Convert.ToInt32(items2.Item(0)!.Attributes!.Item(i)!.Value);
                             break;
                         case "antiAlia":
-                            antiAliaFlg = Convert.ToBoolean(items2.Item(0)!.Attributes!.Item(i)!.Value);
+                            antiAliasFlg = Convert.ToBoolean(items2.Item(0)!.Attributes!.Item(i)!.Value);
                             break;
                     }
                 }
@@ -1400,7 +1400,7 @@ namespace RssNews
                     fontItalic = false;
                     fuchiFlg = true;
                     fuchiSize = 2;
-                    antiAliaFlg = false;
+                    antiAliasFlg = false;
                 }
                 else
                 {
@@ -1780,7 +1780,7 @@ namespace RssNews
                 fcolor.Value = fuchiColor.Name;
                 xmlfont.Attributes.Append(fcolor);
                 XmlAttribute antiFont = xmldoc.CreateAttribute("antiAlia");
-                antiFont.Value = antiAliaFlg.ToString();
+                antiFont.Value = antiAliasFlg.ToString();
                 xmlfont.Attributes.Append(antiFont);
                 xmlelem.AppendChild(xmlfont);
 

@@ -44,7 +44,7 @@ namespace RssNews
             checkBoxFuchi.Checked = FormMain.fuchiFlg;
             setValue(numericUpDownFuchiSize, FormMain.fuchiSize);
             panelFuchiColor.BackColor = FormMain.fuchiColor;
-            checkBoxAntiAlia.Checked = FormMain.antiAliaFlg;
+            checkBoxAntiAlias.Checked = FormMain.antiAliasFlg;
             checkBoxApl.Checked = FormMain.aplFlg;
             checkBoxAplHide.Checked = FormMain.aplHideFlg;
             textBoxAplFile.Text = FormMain.aplFile;
@@ -159,7 +159,7 @@ namespace RssNews
             FormMain.fuchiFlg = checkBoxFuchi.Checked;
             FormMain.fuchiSize = (int)numericUpDownFuchiSize.Value;
             FormMain.fuchiColor = panelFuchiColor.BackColor;
-            FormMain.antiAliaFlg = checkBoxAntiAlia.Checked;
+            FormMain.antiAliasFlg = checkBoxAntiAlias.Checked;
             FormMain.aplFlg = checkBoxApl.Checked;
             FormMain.aplHideFlg = checkBoxAplHide.Checked;
             FormMain.aplFile = textBoxAplFile.Text;
@@ -226,7 +226,7 @@ namespace RssNews
         private NumericUpDown numericUpDownFuchiSize;
         private Panel panelFuchiColor;
         private Button buttonFuchiColor;
-        private CheckBox checkBoxAntiAlia;
+        private CheckBox checkBoxAntiAlias;
         private GroupBox groupBoxApl;
         private CheckBox checkBoxApl;
         private CheckBox checkBoxAplHide;
@@ -294,7 +294,7 @@ namespace RssNews
             numericUpDownFuchiSize = new NumericUpDown();
             panelFuchiColor = new Panel();
             buttonFuchiColor = new Button();
-            checkBoxAntiAlia = new CheckBox();
+            checkBoxAntiAlias = new CheckBox();
             groupBoxApl = new GroupBox();
             checkBoxApl = new CheckBox();
             checkBoxAplHide = new CheckBox();
@@ -393,7 +393,7 @@ namespace RssNews
             tabPageView.Controls.Add(numericUpDownFuchiSize);
             tabPageView.Controls.Add(panelFuchiColor);
             tabPageView.Controls.Add(buttonFuchiColor);
-            tabPageView.Controls.Add(checkBoxAntiAlia);
+            tabPageView.Controls.Add(checkBoxAntiAlias);
             tabPageView.Controls.Add(groupBoxApl);
             tabPageView.Name = "tabPageView";
             tabPageView.Padding = new Padding(3);
@@ -502,12 +502,12 @@ namespace RssNews
             buttonFuchiColor.Text = "縁取り色...";
             buttonFuchiColor.Click += buttonColor_Click;
             // 
-            // checkBoxAntiAlia
+            // checkBoxAntiAlias
             // 
-            checkBoxAntiAlia.AutoSize = true;
-            checkBoxAntiAlia.Location = new Point(8, 196);
-            checkBoxAntiAlia.Name = "checkBoxAntiAlia";
-            checkBoxAntiAlia.Text = "アンチエイリアス";
+            checkBoxAntiAlias.AutoSize = true;
+            checkBoxAntiAlias.Location = new Point(8, 196);
+            checkBoxAntiAlias.Name = "checkBoxAntiAlias";
+            checkBoxAntiAlias.Text = "アンチエイリアス";
             // 
             // groupBoxApl
             // 
