@@ -233,8 +233,7 @@ namespace RssNews
                                     historyItem[0, 1] = workItems[n, 1];
                                     historyItem[0, 2] = workItems[n, 2];
                                     DateTime dt = DateTime.Now;
-                                    string butsuji = string.Format("{0}/{1:00}/{2:00}  {3:00}:{4:00}:{5:00}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
-                                    historyItem[0, 3] = butsuji;
+                                    historyItem[0, 3] = string.Format("{0}/{1:00}/{2:00}  {3:00}:{4:00}:{5:00}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
                                     historyItem[0, 4] = rssItems[k, 0]; //同一記事参照時のRSS名称
                                     flg = true;
                                 }
@@ -639,13 +638,13 @@ namespace RssNews
                                     break;
                                 }
                                 date = pnode.FirstChild.Value;
-                                DateTime dt3;
-                                if (DateTime.TryParse(date, out dt3) == false)
+                                DateTime dt;
+                                if (DateTime.TryParse(date, out dt) == false)
                                 {
                                     workItems[i, 2] = null;
                                     break;
                                 }
-                                workItems[i, 2] = string.Format("{0}/{1:00}/{2:00}  {3:00}:{4:00}", dt3.Year, dt3.Month, dt3.Day, dt3.Hour, dt3.Minute);
+                                workItems[i, 2] = string.Format("{0}/{1:00}/{2:00}  {3:00}:{4:00}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute);
                                 break;
 
                             case "published":
@@ -1115,9 +1114,9 @@ namespace RssNews
         }
 
         /// <summary>
-        /// 入力文字を数値に変換
+        /// 16進数の入力文字を数値に変換
         /// </summary>
-        private int s2i(string strIn)
+        private int hexToInt(string strIn)
         {
             int i, n, digit;
             n = 0;
@@ -1355,7 +1354,7 @@ namespace RssNews
                                 fontColor = Color.FromName(tmpStr);
                                 if (fontColor.ToArgb() == 0)
                                 {
-                                    fontColor = Color.FromArgb(s2i(tmpStr.Substring(0, 2)), s2i(tmpStr.Substring(2, 2)), s2i(tmpStr.Substring(4, 2)), s2i(tmpStr.Substring(6, 2)));
+                                    fontColor = Color.FromArgb(hexToInt(tmpStr.Substring(0, 2)), hexToInt(tmpStr.Substring(2, 2)), hexToInt(tmpStr.Substring(4, 2)), hexToInt(tmpStr.Substring(6, 2)));
                                 }
                             }
                             break;
@@ -1366,7 +1365,7 @@ namespace RssNews
                                 fuchiColor = Color.FromName(tmpStr);
                                 if (fuchiColor.ToArgb() == 0)
                                 {
-                                    fuchiColor = Color.FromArgb(s2i(tmpStr.Substring(0, 2)), s2i(tmpStr.Substring(2, 2)), s2i(tmpStr.Substring(4, 2)), s2i(tmpStr.Substring(6, 2)));
+                                    fuchiColor = Color.FromArgb(hexToInt(tmpStr.Substring(0, 2)), hexToInt(tmpStr.Substring(2, 2)), hexToInt(tmpStr.Substring(4, 2)), hexToInt(tmpStr.Substring(6, 2)));
                                 }
                             }
                             break;
@@ -1445,7 +1444,7 @@ namespace RssNews
             try
             {
                 bool flgTitle = false;
-                bool flgRegularExpressio = false;
+                bool flgRegularExpression = false;
                 XmlNodeList items2;
                 items2 = root.GetElementsByTagName("check");
                 for (int i = 0; i < items2.Item(0)!.Attributes!.Count; i++)
@@ -1493,7 +1492,7 @@ namespace RssNews
                             break;
                         case "regularExpression":
                             regularExpression = items2.Item(0)!.Attributes!.Item(i)!.Value;
-                            flgRegularExpressio = true;
+                            flgRegularExpression = true;
                             break;
                         case "repeatDisplay":
                             repeatDisplayFlg = Convert.ToBoolean(items2.Item(0)!.Attributes!.Item(i)!.Value);
@@ -1507,7 +1506,7 @@ namespace RssNews
                 {
                     rssTitle = defaultRssTitle;
                 }
-                if (flgRegularExpressio == false)
+                if (flgRegularExpression == false)
                 {
                     regularExpression = defaultRegularExpression;
                 }
