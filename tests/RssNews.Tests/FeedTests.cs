@@ -33,7 +33,7 @@ namespace RssNews.Tests
             FormMain.rssItems[0, 2] = user;
             FormMain.rssItems[0, 3] = pass;
             FormMain.ErrorShowFlg = false;
-            string[,] workItems = new string[100, 3];
+            string[,] workItems = new string[FormMain.itemMax, 3];
             FormMain.RssCheckItem(0, workItems);
             return workItems;
         }

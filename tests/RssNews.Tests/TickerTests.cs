@@ -19,7 +19,7 @@ namespace RssNews.Tests
 
         static string History()
         {
-            return string.Join(",", Enumerable.Range(0, 100).Select(i => FormMain.historyItem[i, 0]).TakeWhile(t => t != null));
+            return string.Join(",", Enumerable.Range(0, FormMain.historyItemsMax).Select(i => FormMain.historyItem[i, 0]).TakeWhile(t => t != null));
         }
 
         static void Click(FormMain fm, MouseButtons button)

@@ -128,10 +128,10 @@ namespace RssNews.Tests
         /// <summary>FormMain_Load と同じく設定値の配列を空にする</summary>
         public static void ResetItems()
         {
-            FormMain.rssItems = new string[100, 4];
-            FormMain.rssItemsCheck = new bool[100];
-            FormMain.saveItems = new string[100, 100, 3];
-            FormMain.historyItem = new string[100, 5];
+            FormMain.rssItems = new string[FormMain.rssItemsMax, 4];
+            FormMain.rssItemsCheck = new bool[FormMain.rssItemsMax];
+            FormMain.saveItems = new string[FormMain.rssItemsMax, FormMain.itemMax, 3];
+            FormMain.historyItem = new string[FormMain.historyItemsMax, 5];
         }
     }
 }
